@@ -17,13 +17,12 @@ namespace IXNOZA.Media.Launcher
         {
             if (!opts.Delay.HasValue)
                 opts.Delay = 0;
-            if (opts.DelayIF == StartMode.None)
+            if (opts.DelayIF == StartMode.NotSet)
                 opts.DelayIF = StartMode.Mode;
-            if (opts.CountDown == StartMode.None)
+            if (opts.CountDown == StartMode.NotSet)
                 opts.CountDown = StartMode.First;
-            // DisplayMode None is left as None here, so unless the file supplies a mode,
-            // ValidateConfig fails on it.
-            if (opts.DisplayMode == DisplayMode.None)
+            // An unset display mode becomes None, which leaves the display settings alone.
+            if (opts.DisplayMode == DisplayMode.NotSet)
                 opts.DisplayMode = DisplayMode.None;
             if (!opts.Frequency.HasValue)
                 opts.Frequency = 60;
@@ -51,11 +50,11 @@ namespace IXNOZA.Media.Launcher
         {
             if (!opts.Delay.HasValue)
                 opts.Delay = configFile.Delay;
-            if (opts.DelayIF == StartMode.None)
+            if (opts.DelayIF == StartMode.NotSet)
                 opts.DelayIF = configFile.DelayIF;
-            if (opts.CountDown == StartMode.None)
+            if (opts.CountDown == StartMode.NotSet)
                 opts.CountDown = configFile.CountDown;
-            if (opts.DisplayMode == DisplayMode.None)
+            if (opts.DisplayMode == DisplayMode.NotSet)
                 opts.DisplayMode = configFile.DisplayMode;
             if (!opts.Frequency.HasValue)
                 opts.Frequency = configFile.Frequency;
@@ -81,11 +80,11 @@ namespace IXNOZA.Media.Launcher
         /// </summary>
         public static bool ValidateConfig(Options opts)
         {
-            if (opts.DelayIF == StartMode.None)
+            if (opts.DelayIF == StartMode.NotSet)
                 Console.Error.WriteLine(Strings.NoDelayIfSet);
-            else if (opts.CountDown == StartMode.None)
+            else if (opts.CountDown == StartMode.NotSet)
                 Console.Error.WriteLine(Strings.NoCountdownSet);
-            else if (opts.DisplayMode == DisplayMode.None)
+            else if (opts.DisplayMode == DisplayMode.NotSet)
                 Console.Error.WriteLine(Strings.NoDisplayModeSet);
             else return true;
 

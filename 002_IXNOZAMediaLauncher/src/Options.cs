@@ -85,7 +85,7 @@ namespace IXNOZA.Media.Launcher {
         /// </summary>
         [Option('r', "restoredisplay",
             HelpText = "Restores display settings after end of playback. (Default = ON)")]
-        [IXNOZA.Config.ConfigOptionBool(WritingFormat = Config.BoolStringFormat.ZeroAndOne)]
+        [IXNOZA.Config.ConfigOptionBool(WritingFormat = Config.BoolStringFormat.ZeroOne)]
         public bool? RestoreDisplay { get; set; }
         #endregion
 
@@ -105,7 +105,7 @@ namespace IXNOZA.Media.Launcher {
         /// </summary>
         [Option("showblackscreen",
             HelpText = "Displays a black screen while execution, also used for printing countdown. Needed to display the countdown. Enabled by default.")]
-        [IXNOZA.Config.ConfigOptionBool(WritingFormat = Config.BoolStringFormat.ZeroAndOne)]
+        [IXNOZA.Config.ConfigOptionBool(WritingFormat = Config.BoolStringFormat.ZeroOne)]
         public bool? ShowBlackScreen { get; set; }
         #endregion
 

@@ -135,7 +135,7 @@ namespace IXNOZA.Media.Launcher {
                 target.Width = opts.Width.Value;
                 target.Height = opts.Height.Value;
                 target.BitCount = opts.BitDepth.Value;
-                target.Orientation = (Orientation)opts.Orientation.Value;
+                target.Orientation = (IXNOZA.Media.Display.Orientation)opts.Orientation.Value;
                 target.Frequency = opts.Frequency.Value;
 
                 // Replaces the computed target so hasChanges is false and the mode is left alone.
@@ -244,7 +244,7 @@ namespace IXNOZA.Media.Launcher {
                     }
 
                     #region exec media commands
-                    foreach (var cmd in from c in _configFile.Commands where c.Evaluate(file, (file.MainMedia ? IXNOZA.Media.Launcher.Commands.TriggerCondition.MainMedia : IXNOZA.Media.Launcher.Commands.TriggerCondition.Media)) || c.Evaluate(file, IXNOZA.Media.Launcher.Commands.TriggerCondition.AllPlay) orderby c.Preference ascending select c) {
+                    foreach (var cmd in from c in _configFile.Commands where c.Evaluate(file, (file.MainMedia ? IXNOZA.Media.Launcher.Commands.TriggerCondition.MainPlay : IXNOZA.Media.Launcher.Commands.TriggerCondition.Play)) || c.Evaluate(file, IXNOZA.Media.Launcher.Commands.TriggerCondition.AllPlay) orderby c.Preference ascending select c) {
                         if (opts.Verbose) {
                             Console.WriteLine(Strings.VFoundExecuteCommand, cmd.ToString());
                         }
@@ -255,7 +255,7 @@ namespace IXNOZA.Media.Launcher {
                     _bFirstPlay = false;
 
                     #region exec end media commands
-                    foreach (var cmd in from c in _configFile.Commands where c.Evaluate(file, (file.MainMedia ? IXNOZA.Media.Launcher.Commands.TriggerCondition.EndMainMedia : IXNOZA.Media.Launcher.Commands.TriggerCondition.EndMedia)) || c.Evaluate(file, IXNOZA.Media.Launcher.Commands.TriggerCondition.AllEndPlay) orderby c.Preference ascending select c) {
+                    foreach (var cmd in from c in _configFile.Commands where c.Evaluate(file, (file.MainMedia ? IXNOZA.Media.Launcher.Commands.TriggerCondition.MainEndPlay : IXNOZA.Media.Launcher.Commands.TriggerCondition.EndPlay)) || c.Evaluate(file, IXNOZA.Media.Launcher.Commands.TriggerCondition.AllEndPlay) orderby c.Preference ascending select c) {
                         if (opts.Verbose) {
                             Console.WriteLine(Strings.VFoundExecuteCommand, cmd.ToString());
                         }

@@ -82,12 +82,12 @@ namespace IXNOZA.Media.Launcher.Commands
             return l.ToArray();
         }
 
-        public virtual bool Evaluate(MediaFile file, TriggerCondition trigger)
+        public virtual bool Evaluate(MediaFile file = null, TriggerCondition trig = TriggerCondition.NotSet)
         {
             var e = true;
             foreach (var c in this.Conditions)
             {
-                e &= c.Evaluate(file, trigger);
+                e &= c.Evaluate(file, trig);
             }
             return e;
         }
