@@ -63,13 +63,13 @@ namespace IXNOZA.Media.Launcher.Commands
             }
             else if (this.StreamType == StreamKind.Audio)
             {
-                if (this.StreamIndex <= file.Info.VideoStreams.Count)
-                    s = file.Info.VideoStreams[this.StreamIndex - 1];
+                if (this.StreamIndex <= file.Info.AudioStreams.Count)
+                    s = file.Info.AudioStreams[this.StreamIndex - 1];
             }
             else if (this.StreamType == StreamKind.Text)
             {
-                if (this.StreamIndex <= file.Info.VideoStreams.Count)
-                    s = file.Info.VideoStreams[this.StreamIndex - 1];
+                if (this.StreamIndex <= file.Info.TextStreams.Count)
+                    s = file.Info.TextStreams[this.StreamIndex - 1];
             }
             if (s != null)
             {
@@ -81,6 +81,14 @@ namespace IXNOZA.Media.Launcher.Commands
                         return v == this.PropertyValue;
                     else if (this.Condition == StringCondition.NotEqualTo)
                         return v != this.PropertyValue;
+                    else if (this.Condition == StringCondition.StartsWith)
+                        return v.StartsWith(this.PropertyValue);
+                    else if (this.Condition == StringCondition.EndsWith)
+                        return v.EndsWith(this.PropertyValue);
+                    else if (this.Condition == StringCondition.Contains)
+                        return v.Contains(this.PropertyValue);
+                    else if (this.Condition == StringCondition.NotContains)
+                        return !v.Contains(this.PropertyValue);
                 }
                 else
                     throw new ArgumentException(string.Format("MEDIAINFO condition: could not find property '{2}' in '{0}' stream number {1}."

@@ -72,11 +72,11 @@ namespace IXNOZA.Media.Launcher.Commands
         }
 
         /// <summary>
-        /// Writes the same "MIN-MAX" form that SetCondition reads back.
+        /// Writes "MIN MAX", the form the settings file parser binds to Min and Max.
         /// </summary>
         public override string ToConfig()
         {
-            return string.Format("RESOLUTION {0}-{1}", Min, Max);
+            return string.Format("RESOLUTION {0} {1}", Min, Max);
         }
 
         public override string ToVerbose()

@@ -73,11 +73,11 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             if (isvalid)
             {
                 var elem = Element as MediaInfoCommandCondition;
-                // The selected item's text is parsed back to the enum ignoring case.
-                elem.StreamType = (MediaInfoLib.StreamKind)Enum.Parse(typeof(MediaInfoLib.StreamKind), lstType.SelectedItem.ToString(), true);
+                // The selected item's value is parsed back to the enum ignoring case.
+                elem.StreamType = (MediaInfoLib.StreamKind)Enum.Parse(typeof(MediaInfoLib.StreamKind), (lstType.SelectedItem as ValueTextItem).Value, true);
                 elem.StreamIndex = res;
                 elem.PropertyName = txtProperty.Text;
-                elem.Condition = (StringCondition)Enum.Parse(typeof(StringCondition), lstCondition.SelectedItem.ToString(), true);
+                elem.Condition = (StringCondition)Enum.Parse(typeof(StringCondition), (lstCondition.SelectedItem as ValueTextItem).Value, true);
                 elem.PropertyValue = txtValue.Text;
                 return true;
             }

@@ -738,7 +738,7 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             this.AcceptButton = this.btnOk;
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(760, 563);
+            this.ClientSize = new System.Drawing.Size(760, 585);
             this.ControlBox = false;
             this.Controls.Add(this.grpGeneral);
             this.Controls.Add(this.grpResolution);
