@@ -1,0 +1,85 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace IXNOZA.Tests
+{
+    /// <summary>
+    /// Runs the built launcher from a copy of its folder, and reaches the forms' private controls.
+    /// </summary>
+    static class Helpers
+    {
+        public static string Root
+        {
+            get
+            {
+                var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!File.Exists(Path.Combine(d.FullName, "IXNOZA.slnx")))
+                    d = d.Parent;
+                return d.FullName;
+            }
+        }
+
+        public static string ShippedConf => Path.Combine(Root, "002_IXNOZAMediaLauncher", "IXNOZAMediaLauncher.conf");
+
+        public static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ixnoza-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// Starts the launcher with mono beside the given settings file; returns its folder and
+        /// everything it printed.
+        /// </summary>
+        public static (string dir, string output) RunLauncher(string conf, string args)
+        {
+            var bin = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            string launcherBin = Path.Combine(Root, "002_IXNOZAMediaLauncher", "bin", bin.Parent.Name, bin.Name);
+            string dir = TempDir();
+            foreach (var f in Directory.GetFiles(launcherBin))
+                File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+            File.WriteAllText(Path.Combine(dir, "IXNOZAMediaLauncher.conf"), conf);
+            File.WriteAllText(Path.Combine(dir, "log.sh"), "echo \"$*\" >> steps.log\n");
+            var p = Process.Start(new ProcessStartInfo("mono", "IXNOZAMediaLauncher.exe " + args)
+            {
+                WorkingDirectory = dir,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            });
+            string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+            p.WaitForExit();
+            return (dir, output);
+        }
+
+        public static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        public static void SetText(object o, string name, string text)
+        {
+            Field<Control>(o, name).Text = text;
+        }
+
+        /// <summary>
+        /// Clicks a form's button as a user does: the button's DialogResult goes to the form, then
+        /// its Click handler runs.
+        /// </summary>
+        public static void Click(object form, string button)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Field<Button>(form, button), new object[] { EventArgs.Empty });
+        }
+    }
+}
