@@ -191,8 +191,9 @@ namespace IXNOZA.Media.Launcher.ConfigForms
         private void btnOk_Click(object sender, EventArgs e)
         {
             // When the panel's Save returns false, None keeps the dialog open so the input can be
-            // corrected.
-            if (!this._ctl.Save()) this.DialogResult = DialogResult.None;
+            // corrected. The result is set here, not on btnOk, since Mono closes a modal form as
+            // soon as a button hands it a result.
+            this.DialogResult = this._ctl.Save() ? DialogResult.OK : DialogResult.None;
         }
         #endregion
 
@@ -235,7 +236,6 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             // btnOk
             // 
             resources.ApplyResources(this.btnOk, "btnOk");
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Name = "btnOk";
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);

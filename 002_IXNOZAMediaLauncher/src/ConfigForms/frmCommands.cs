@@ -59,7 +59,7 @@ namespace IXNOZA.Media.Launcher.ConfigForms
 
         #region button management
         /// <summary>
-        /// btnOk closes the dialog through its DialogResult.OK unless this handler resets it.
+        /// The dialog closes with OK only when the preference is valid.
         /// Fields that pass are stored even when another field fails, so the name and trigger are
         /// written on every click.
         /// </summary>
@@ -97,8 +97,9 @@ namespace IXNOZA.Media.Launcher.ConfigForms
                 t.Condition = (TriggerCondition)Enum.Parse(typeof(TriggerCondition), (this.lstTrigger.SelectedItem as ValueTextItem).Value, true);
             }
 
-            // None cancels the close that btnOk's DialogResult would otherwise cause.
-            if (!valid) this.DialogResult = DialogResult.None;
+            // The result is set here, not on btnOk: Mono closes a modal form as soon as a button
+            // hands it a result, so None keeps the dialog open only when OK was never set.
+            this.DialogResult = valid ? DialogResult.OK : DialogResult.None;
         }
         #endregion
 
@@ -438,7 +439,6 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             // btnOk
             // 
             resources.ApplyResources(this.btnOk, "btnOk");
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Name = "btnOk";
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);

@@ -67,7 +67,7 @@ namespace IXNOZA.Media.Launcher.ConfigForms
         #region button management
         /// <summary>
         /// Every numeric field is checked first; one bad field marks it red and keeps the dialog
-        /// open with nothing written.
+        /// open with nothing written. As in frmCommands, OK is set here rather than on btnOk.
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {
@@ -93,6 +93,7 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             this._config.Orientation = v[6];
 
             System.IO.File.WriteAllLines(this._fileName, this._config.ToConfig());
+            this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>
@@ -720,7 +721,6 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             this.btnOk.Size = new System.Drawing.Size(75, 23);
             this.btnOk.Text = "OK";
             this.btnOk.UseVisualStyleBackColor = true;
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             this.btnOk.Name = "btnOk";
             // 
