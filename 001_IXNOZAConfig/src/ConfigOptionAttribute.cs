@@ -169,8 +169,9 @@ namespace IXNOZA.Config
 
         public override object GetDefaultValue()
         {
+            // The first member in value order: the zero member when the enum has one.
             if (string.IsNullOrEmpty(Default))
-                return Enum.ToObject(EnumType, 0);
+                return Enum.GetValues(EnumType).GetValue(0);
             // find the type - can't refer to ParseEnumValue<T> because we don't know T
             // http://codereview.stackexchange.com/questions/19259/c-sharp-enum-type-parsing
             return typeof(ConfigOptionEnumAttribute)

@@ -17,9 +17,9 @@ namespace IXNOZA.Config
         #region Protected Fields
 
         /// <summary>
-        /// Non-null while lines are being routed into an open section. Only an "END" line clears
-        /// it, so if a file stops inside a section the field stays set and the next ParseFile call
-        /// on this instance starts inside that section.
+        /// Non-null while lines are being routed into an open section. An "END" line clears it,
+        /// and so does the start of each ParseFile call, so a file that stops inside a section
+        /// leaves nothing open for the next one.
         /// </summary>
         protected IConfigSection section;
 
@@ -35,6 +35,7 @@ namespace IXNOZA.Config
         public virtual T ParseFile<T>(string filename) where T : new()
         {
             T config = new T();
+            section = null;
 
             //SetDefaultValues
             SetDefaults<T>(config);
@@ -530,9 +531,9 @@ namespace IXNOZA.Config
                 {
                     bool v = (bool)pi;
 
-                    // Bool ignores writeDefaults. It is written only when the value differs from
+                    // With writeDefaults false, a bool is written only when the value differs from
                     // its default, which is false unless declared otherwise.
-                    if ((bool)defaultValue != v)
+                    if ((bool)defaultValue != v || writeDefaults)
                     {
                         // The index picks from the pair ordered [false, true]. For example, true
                         // with OffOn gives values[1] = "On".
@@ -863,11 +864,12 @@ namespace IXNOZA.Config
 
         private string[] WriteOptionObject(object obj, bool writeDefaults)
         {
-            var po1 = SaveObject(obj, writeDefaults);
+            // Defaults are always written here: the line is read back by position.
+            var po1 = SaveObject(obj, true);
 
-            // Flattening loses line boundaries. A property that writes no arguments shifts the
-            // positions, and the line will then fail the count check when it is read back.
-            return po1.Select(x => x.Args).SelectMany(x => x).ToArray();
+            // Flattening loses line boundaries, so a property that writes no arguments, such as
+            // a null string, writes an empty one to keep the positions.
+            return po1.Select(x => x.Args.Length == 0 ? new string[] { "" } : x.Args).SelectMany(x => x).ToArray();
         }
 
         /// <summary>
@@ -897,9 +899,9 @@ namespace IXNOZA.Config
                 }
             }
 
-            // "END" closes the section on read. The empty argument may add a trailing separator
-            // when the line is written out.
-            list.Add(new ParsedLine { Verb = "END", Args = new string[] { "" } });
+            // "END" closes the section on read. It is the line's one argument, with no verb, since a
+            // line without arguments is not written and an empty argument is written as "".
+            list.Add(new ParsedLine { Args = new string[] { "END" } });
 
             return list.ToArray();
         }

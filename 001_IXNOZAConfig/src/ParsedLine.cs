@@ -62,10 +62,10 @@ namespace IXNOZA.Config
                 val.AddRange((from x in Comment.Split(new char[1] { '\n' })
                               select string.Format("{0} {1}", CommentMark, x.Replace("\r", ""))));
             }
-            // An argument with a space is quoted, and quotes are doubled whether or not it is
-            // quoted, so say "hi" becomes "say ""hi""".
+            // An argument that is empty, has a space or starts with a quote is quoted, and quotes
+            // are doubled whether or not it is quoted, so say "hi" becomes "say ""hi""".
             val.Add(string.Format("{0} {1}", Verb, string.Join(" ", (from x in Args
-                                                                     select (!x.Contains(' ')) ? x.Replace("\"", "\"\"") : string.Format("\"{0}\"", x.Replace("\"", "\"\""))).ToArray())).Trim());
+                                                                     select (x.Length > 0 && !x.Contains(' ') && !x.StartsWith("\"")) ? x.Replace("\"", "\"\"") : string.Format("\"{0}\"", x.Replace("\"", "\"\""))).ToArray())).Trim());
             return val.ToArray();
         }
 
@@ -77,7 +77,7 @@ namespace IXNOZA.Config
             // Unlike ToCompleteString, this result is not trimmed, so a line with no arguments
             // still ends with a space.
             return string.Format("{0} {1}", Verb, string.Join(" ", (from x in Args
-                                                                    select (!x.Contains(' ')) ? x.Replace("\"", "\"\"") : string.Format("\"{0}\"", x.Replace("\"", "\"\""))).ToArray()));
+                                                                    select (x.Length > 0 && !x.Contains(' ') && !x.StartsWith("\"")) ? x.Replace("\"", "\"\"") : string.Format("\"{0}\"", x.Replace("\"", "\"\""))).ToArray()));
         }
     }
 }

@@ -60,6 +60,35 @@ namespace IXNOZA.Tests
         public Group[] Groups { get; set; }
     }
 
+    public enum Grade
+    {
+        Low = 1,
+        High = 2
+    }
+
+    public class Flagged
+    {
+        [ConfigOption(Order = 1)]
+        public bool On { get; set; }
+
+        [ConfigOption(Order = 2)]
+        public string Note { get; set; }
+
+        [ConfigOption(Order = 3)]
+        public int Count { get; set; }
+    }
+
+    public class Edge
+    {
+        [ConfigOptionStringArray]
+        public string[] Names { get; set; }
+
+        public Flagged Flag { get; set; }
+
+        [ConfigOptionEnum(EnumType = typeof(Grade))]
+        public Grade Grade { get; set; }
+    }
+
     public class ConfigParserTests
     {
         private static string Write(params string[] lines)
@@ -98,6 +127,11 @@ namespace IXNOZA.Tests
             Assert.Contains("not supported", Assert.ThrowsAny<Exception>(() => new ConfigParser().ParseFile<ConfigFile>(Write("COMMAND 1 x", "PLAY"))).Message);
             Assert.Contains("RESOLUTION bad arguments list", Assert.ThrowsAny<Exception>(() => new ConfigParser().ParseFile<ConfigFile>(Write("COMMAND 1 x", "RESOLUTION 0-1000"))).Message);
             Assert.Throws<FileNotFoundException>(() => new ConfigParser().ParseFile<ConfigFile>("/nonexistent.conf"));
+
+            // A file that ends inside a section leaves nothing open for the next file.
+            var parser = new ConfigParser();
+            parser.ParseFile<Settings>(Write("GROUP g", "ITEM a 1"));
+            Assert.Equal(7, parser.ParseFile<Settings>(Write("LEVEL 7")).Level);
         }
 
         [Fact]
@@ -110,6 +144,7 @@ namespace IXNOZA.Tests
             Assert.Equal(DayOfWeek.Friday, s.Day);
             Assert.Equal(new[] { "a", "b c" }, s.Names);
             Assert.Equal(5, new ConfigParser().ParseFile<Settings>(Write("# only a comment")).Level);
+            Assert.Equal(Grade.Low, new ConfigParser().ParseFile<Edge>(Write("# only a comment")).Grade);
 
             Assert.StartsWith("LEVEL bad argument value '11'", ParseError("LEVEL 11"));
             Assert.StartsWith("LEVEL bad argument format 'x'", ParseError("LEVEL x"));
@@ -159,6 +194,16 @@ namespace IXNOZA.Tests
             Assert.True(back.FlagNY && back.FlagZeroOne);
             Assert.Equal("first", back.Groups.Single().Title);
             Assert.Equal(2, ((Item)back.Groups.Single().GetItems().Single()).Count);
+
+            // Empty and quote-led arguments, and a nested object's default bool and null string,
+            // read back in their places.
+            var edge = new Edge { Names = new[] { "a", "", "\"q" }, Flag = new Flagged { Count = 3 }, Grade = Grade.High };
+            Assert.True(new ConfigParser().SaveConfig(f, edge, overwrite: true, writeDefaults: false));
+            var edgeBack = new ConfigParser().ParseFile<Edge>(f);
+            Assert.Equal(new[] { "a", "", "\"q" }, edgeBack.Names);
+            Assert.False(edgeBack.Flag.On);
+            Assert.Equal(3, edgeBack.Flag.Count);
+            Assert.Equal(Grade.High, edgeBack.Grade);
         }
     }
 }
