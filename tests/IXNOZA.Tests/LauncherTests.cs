@@ -1,6 +1,7 @@
 using System.IO;
 using IXNOZA.Config;
 using IXNOZA.Media.Launcher;
+using IXNOZA.Media.Launcher.Commands;
 using Xunit;
 
 namespace IXNOZA.Tests
@@ -67,6 +68,26 @@ namespace IXNOZA.Tests
             ConfigManager.ApplyConfigFile(silent, file);
             Assert.Equal(DisplayMode.Computed, silent.DisplayMode);
             Assert.False(ConfigManager.ValidateConfig(new Options()));
+        }
+
+        [Fact]
+        public void ConditionsAndStepsReadTheArgumentsTheyWrite()
+        {
+            var cases = new (CommandCondition, string)[]
+            {
+                (new RatioCommandCondition(), "RATIO 1.7 1.8"),
+                (new FrequencyCommandCondition(), "FREQUENCY 23 24.5"),
+                (new ResolutionCommandCondition(), "RESOLUTION 0 1920"),
+                (new MediaInfoCommandCondition(), "MEDIAINFO VIDEO 1 Width EQUALTO 640"),
+            };
+            foreach (var (condition, line) in cases)
+            {
+                condition.SetCondition(line.Substring(line.IndexOf(' ') + 1));
+                Assert.Equal(line, condition.ToConfig());
+            }
+            var exec = new ExecutionCommandStep();
+            exec.SetParameters("/bin/true");
+            Assert.Equal("EXEC \"/bin/true\" \"\"", exec.ToConfig());
         }
 
         [Fact]

@@ -123,7 +123,7 @@ namespace IXNOZA.Media.Launcher.Commands
         {
             return string.Format("{0} - {1} - {2} [{3} condition(s), {4} step(s)]"
                 , this.Preference
-                , Enum.GetName(typeof(TriggerCondition), this.Trigger()).ToUpper()
+                , this.Trigger().ToString().ToUpper()
                 , this.Name
                 , this.Conditions.Length
                 , this.Steps.Length);

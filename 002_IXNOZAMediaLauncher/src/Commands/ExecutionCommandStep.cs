@@ -86,6 +86,8 @@ namespace IXNOZA.Media.Launcher.Commands
                     {
                         this.Arguments = p.Substring(this.ExecutablePath.Length).Trim();
                     }
+                    else
+                        this.Arguments = string.Empty;
                 }
             }
             else

@@ -28,8 +28,8 @@ namespace IXNOZA.Media.Launcher.Commands
                 var url = (file == null) ? this.URL : String.Format(this.URL, file.FileName);
                 if(verbose)
                     Console.WriteLine(string.Format("Http get on '{0}'", url));
-                var c = new WebClient();
-                c.DownloadString(url);
+                using (var c = new WebClient())
+                    c.DownloadString(url);
                 return true;
             }
             catch (Exception e)

@@ -110,20 +110,20 @@ namespace IXNOZA.Media.Launcher.Commands
                 throw new ArgumentException(string.Format("MEDIAINFO condition: wrong parameters, expected 5 arguments, found {0}", l.Length));
             try
             {
-                this.StreamType = (StreamKind)Enum.Parse(typeof(StreamKind), l[0]);
+                this.StreamType = (StreamKind)Enum.Parse(typeof(StreamKind), l[0], true);
             }
             catch
             {
                 throw new ArgumentException(string.Format("MEDIAINFO condition: unknown stream type '{0}'.", l[0]));
             }
             var i = 0;
-            if (!Int32.TryParse(l[1], out i))
+            if (!Int32.TryParse(l[1], out i) || i < 1)
                 throw new ArgumentException(string.Format("MEDIAINFO condition: stream index should not be zero (start at 1).", l[1]));
             this.StreamIndex = i;
             this.PropertyName = l[2];
             try
             {
-                this.Condition = (StringCondition)Enum.Parse(typeof(StringCondition), l[3]);
+                this.Condition = (StringCondition)Enum.Parse(typeof(StringCondition), l[3], true);
             }
             catch
             {

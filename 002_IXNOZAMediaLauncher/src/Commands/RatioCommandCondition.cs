@@ -36,7 +36,7 @@ namespace IXNOZA.Media.Launcher.Commands
 
         public override void SetCondition(string arguments)
         {
-            var l = arguments.Trim().Split(new char[] { '-' }).Select(x => x.Trim()).ToArray();
+            var l = arguments.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()).ToArray();
             if (l.Length == 2)
             {
                 var m = 0d;
@@ -51,7 +51,7 @@ namespace IXNOZA.Media.Launcher.Commands
                 this.Max = M;
             }
             else
-                throw new ArgumentException("RATIO condition should contain 2 dash separated arguments (MIN and MAX).");
+                throw new ArgumentException("RATIO condition should contain 2 space separated arguments (MIN and MAX).");
         }
 
         public override string ToConfig()

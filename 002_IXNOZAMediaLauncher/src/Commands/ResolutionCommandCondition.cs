@@ -47,9 +47,8 @@ namespace IXNOZA.Media.Launcher.Commands
 
         public override void SetCondition(string arguments)
         {
-            // Splitting on dash means a negative bound adds an extra piece and is rejected, e.g.
-            // "-5-10" gives three pieces.
-            string[] arrArgument = arguments.Trim().Split('-').Select((x) => x.Trim()).ToArray();
+            // Reads the "MIN MAX" form that ToConfig writes, e.g. "0 1920".
+            string[] arrArgument = arguments.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select((x) => x.Trim()).ToArray();
             if (arrArgument.Length == 2)
             {
                 if (!int.TryParse(arrArgument[0], out int min))
@@ -67,7 +66,7 @@ namespace IXNOZA.Media.Launcher.Commands
             }
             else
             {
-                throw new ArgumentException("RESOLUTION condition should contain 2 dash separated arguments (MIN and MAX).");
+                throw new ArgumentException("RESOLUTION condition should contain 2 space separated arguments (MIN and MAX).");
             }
         }
 

@@ -48,8 +48,9 @@ namespace IXNOZA.Media.Launcher.Commands
 
         public override string ToConfig()
         {
-            // Upper-cased name round-trips through the case-insensitive parse.
-            return string.Format("TRIGGER {0}", Enum.GetName(typeof(TriggerCondition), Condition).ToUpper());
+            // Upper-cased name round-trips through the case-insensitive parse; an undefined value
+            // is written as its number, which the parse also reads.
+            return string.Format("TRIGGER {0}", Condition.ToString().ToUpper());
         }
 
         public override string ToVerbose()
