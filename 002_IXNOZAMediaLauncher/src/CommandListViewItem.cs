@@ -31,7 +31,7 @@ namespace IXNOZA.Media.Launcher
                 // instead of appending extra columns; a null command throws here.
                 SubItems.Clear();
                 Text = _command.Preference.ToString();
-                SubItems.Add(new ListViewItem.ListViewSubItem() { Text = Enum.GetName(typeof(TriggerCondition), _command.Trigger()).ToUpper() });
+                SubItems.Add(new ListViewItem.ListViewSubItem() { Text = _command.Trigger().ToString().ToUpper() });
                 SubItems.Add(_command.Name);
                 SubItems.Add(_command.Conditions.Length.ToString());
                 SubItems.Add(_command.Steps.Length.ToString());

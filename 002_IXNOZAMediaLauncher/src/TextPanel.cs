@@ -37,20 +37,22 @@ namespace IXNOZA.Media.Launcher
             using (Graphics gr = Graphics.FromImage(mBackImage))
             {
                 gr.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-                gr.FillRectangle(new SolidBrush(BackColor), new Rectangle(0, 0, Width, Height));
+                using (var back = new SolidBrush(BackColor))
+                    gr.FillRectangle(back, new Rectangle(0, 0, Width, Height));
                 if (!string.IsNullOrEmpty(Label))
                 {
                     // TextSize is a percentage of the client height, for example a height of 200
                     // with TextSize 50 gives a 100 pixel font.
                     float fontHeight = (float)ClientSize.Height * (float)TextSize / 100.0f;
-                    var f = new Font(Font.FontFamily, fontHeight, FontStyle.Bold, GraphicsUnit.Pixel);
+                    using var f = new Font(Font.FontFamily, fontHeight, FontStyle.Bold, GraphicsUnit.Pixel);
                     SizeF textSize = gr.MeasureString(Label, f);
                     // X centres the measured width, and Y is the vertical midpoint, which
                     // LineAlignment Center then centres the line on.
                     PointF locationToDraw = new PointF((ClientSize.Width - textSize.Width) / 2, ClientSize.Height / 2);
-                    StringFormat format = new StringFormat();
+                    using StringFormat format = new StringFormat();
                     format.LineAlignment = StringAlignment.Center;
-                    gr.DrawString(Label, f, new SolidBrush(ForeColor), locationToDraw, format);
+                    using var fore = new SolidBrush(ForeColor);
+                    gr.DrawString(Label, f, fore, locationToDraw, format);
                 }
             }
         }

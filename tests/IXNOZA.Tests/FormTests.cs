@@ -1,6 +1,9 @@
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Resources;
 using System.Windows.Forms;
 using IXNOZA.Config;
 using IXNOZA.Media.Launcher;
@@ -115,6 +118,19 @@ namespace IXNOZA.Tests
             Helpers.Click(f, "btnStepDown");
             Assert.Equal(new[] { "WAIT 3", "WAIT 1", "WAIT 2" }, c.Steps.Select(x => x.ToConfig()));
 
+            // An edited step keeps its place, and can still be moved.
+            lstSteps.SelectedIndex = 1;
+            Helpers.OnDialog<frmAddCommandElement>(d =>
+            {
+                Helpers.SetText(Helpers.Field<ctlCommandElement>(d, "_ctl"), "txtDuration", "10");
+                Helpers.Click(d, "btnOk");
+            });
+            Helpers.Click(f, "btnStepEdit");
+            Assert.Equal(new[] { "WAIT 3", "WAIT 10", "WAIT 2" }, c.Steps.Select(x => x.ToConfig()));
+            Assert.Equal(1, lstSteps.SelectedIndex);
+            Helpers.Click(f, "btnStepDown");
+            Assert.Equal(new[] { "WAIT 3", "WAIT 2", "WAIT 10" }, c.Steps.Select(x => x.ToConfig()));
+
             Fill(f, new[] { "txtPreference=-1", "lstTrigger=#8" });
             Helpers.Click(f, "btnOk");
             Assert.Equal(DialogResult.None, f.DialogResult);
@@ -124,6 +140,52 @@ namespace IXNOZA.Tests
             Assert.Equal(DialogResult.OK, f.DialogResult);
             Assert.Equal("COMMAND 7 \"n\"", c.ToConfig()[0]);
             Assert.Equal(TriggerCondition.Exit, c.Trigger());
+
+            // A trigger the list does not hold (TRIGGER 42 in the file) is kept on OK.
+            var odd = new Command { Preference = 1, Name = "odd" };
+            odd.AddItem(new TriggerCommandCondition { Condition = (TriggerCondition)42 });
+            var fo = new frmCommands(odd);
+            Helpers.Click(fo, "btnOk");
+            Assert.Equal(DialogResult.OK, fo.DialogResult);
+            Assert.Equal((TriggerCondition)42, odd.Trigger());
+        }
+
+        /// <summary>
+        /// Hands out every text with a mark in front, as a translation whose texts do not start
+        /// with the keyword would.
+        /// </summary>
+        private class TranslatedStrings : ResourceManager
+        {
+            private readonly ResourceManager _english;
+            public TranslatedStrings(ResourceManager english) { _english = english; }
+            public override string GetString(string name, CultureInfo culture) { return "» " + _english.GetString(name, culture); }
+        }
+
+        [Fact]
+        public void TranslatedListTextsStillShowAndSaveTheStoredValues()
+        {
+            var strings = typeof(Options).Assembly.GetType("IXNOZA.Media.Launcher.Strings");
+            var field = strings.GetField("resourceMan", BindingFlags.NonPublic | BindingFlags.Static);
+            var english = (ResourceManager)strings.GetProperty("ResourceManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            field.SetValue(null, new TranslatedStrings(english));
+            try
+            {
+                var c = new Command { Preference = 1, Name = "n" };
+                c.AddItem(new TriggerCommandCondition { Condition = TriggerCondition.MainEndPlay });
+                var f = new frmCommands(c);
+                Assert.Equal("MAINENDPLAY", ((ValueTextItem)Helpers.Field<ComboBox>(f, "lstTrigger").SelectedItem).Value);
+
+                var m = new MediaInfoCommandCondition { StreamType = MediaInfoLib.StreamKind.Text, PropertyName = "Format", Condition = StringCondition.NotContains, PropertyValue = "x" };
+                var e = new frmAddCommandElement(CommandElementType.Condition, m);
+                Assert.Equal("MEDIAINFO", ((ValueTextItem)Helpers.Field<ComboBox>(e, "lstType").SelectedItem).Value);
+                Helpers.Click(e, "btnOk");
+                Assert.Equal(DialogResult.OK, e.DialogResult);
+                Assert.Equal("MEDIAINFO TEXT 1 Format NOTCONTAINS x", m.ToConfig());
+            }
+            finally
+            {
+                field.SetValue(null, english);
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -64,6 +65,24 @@ namespace IXNOZA.Tests
         public static void SetText(object o, string name, string text)
         {
             Field<Control>(o, name).Text = text;
+        }
+
+        /// <summary>
+        /// Hands the next dialog of type T to act once it is shown, so a test can fill and close a
+        /// dialog that a click opens with ShowDialog.
+        /// </summary>
+        public static void OnDialog<T>(Action<T> act) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                act(dialog);
+            };
+            timer.Start();
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using IXNOZA.Media.Launcher.Commands;
 namespace IXNOZA.Media.Launcher.ConfigForms
@@ -24,7 +25,7 @@ namespace IXNOZA.Media.Launcher.ConfigForms
         {
             // Element must be a FilenameCommandCondition, or elem is null here.
             var elem = Element as FilenameCommandCondition;
-            lstCondition.SelectedIndex = lstCondition.FindString(Enum.GetName(typeof(StringCondition), elem.Condition).ToUpper());
+            lstCondition.SelectedItem = lstCondition.Items.Cast<ValueTextItem>().FirstOrDefault(x => x.Value == elem.Condition.ToString().ToUpper());
             txtPattern.Text = elem.Pattern;
         }
         public override bool Save()

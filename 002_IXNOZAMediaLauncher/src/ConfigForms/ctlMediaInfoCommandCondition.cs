@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using IXNOZA.Media.Launcher.Commands;
 namespace IXNOZA.Media.Launcher.ConfigForms
@@ -32,12 +33,13 @@ namespace IXNOZA.Media.Launcher.ConfigForms
         public override void LoadData()
         {
             var elem = Element as MediaInfoCommandCondition;
-            // Element must be a MediaInfoCommandCondition, or elem is null here. If no entry
-            // matches, FindString gives -1 and the list is left with no selection.
-            lstType.SelectedIndex = lstType.FindString(Enum.GetName(typeof(MediaInfoLib.StreamKind), elem.StreamType).ToUpper());
+            // Element must be a MediaInfoCommandCondition, or elem is null here. Entries are found
+            // by Value, since the shown texts may be translated; an undefined value matches none
+            // and the list is left with no selection.
+            lstType.SelectedItem = lstType.Items.Cast<ValueTextItem>().FirstOrDefault(x => x.Value == elem.StreamType.ToString().ToUpper());
             txtIndex.Text = elem.StreamIndex.ToString();
             txtProperty.Text = elem.PropertyName;
-            lstCondition.SelectedIndex = lstCondition.FindString(Enum.GetName(typeof(StringCondition), elem.Condition).ToUpper());
+            lstCondition.SelectedItem = lstCondition.Items.Cast<ValueTextItem>().FirstOrDefault(x => x.Value == elem.Condition.ToString().ToUpper());
             txtValue.Text = elem.PropertyValue;
         }
         public override bool Save()
@@ -62,6 +64,9 @@ namespace IXNOZA.Media.Launcher.ConfigForms
                     isvalid = false;
                 }
             }
+            // A list left with no selection must be set before the element can be written.
+            if (lstType.SelectedItem == null || lstCondition.SelectedItem == null)
+                isvalid = false;
             // Only the property name is required, and an empty compared value is accepted.
             if (string.IsNullOrEmpty(txtProperty.Text))
             {

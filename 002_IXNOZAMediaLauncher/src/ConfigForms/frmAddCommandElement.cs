@@ -52,10 +52,10 @@ namespace IXNOZA.Media.Launcher.ConfigForms
 
             if (e != null)
             {
-                // Setting SelectedIndex fires lstType_SelectedIndexChanged, which installs a fresh
+                // Setting SelectedItem fires lstType_SelectedIndexChanged, which installs a fresh
                 // empty element. The assignment of e below must come after it to replace that
                 // element.
-                this.lstType.SelectedIndex = this.lstType.FindString(e.ToConfig().Split(' ').FirstOrDefault());
+                this.lstType.SelectedItem = this.lstType.Items.Cast<ValueTextItem>().FirstOrDefault(x => x.Value == e.ToConfig().Split(' ').FirstOrDefault());
                 // Locked while editing so an existing element cannot change kind.
                 this.lstType.Enabled = false;
 
@@ -83,7 +83,9 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             set
             {
                 // On the first assignment _ctl is still null, and Controls.Remove ignores null.
+                // The replaced panel is disposed.
                 this.grp.Controls.Remove(this._ctl);
+                this._ctl?.Dispose();
                 if (value is FilenameCommandCondition)
                 {
                     this._ctl = new ctlFilenameCommandCondition();

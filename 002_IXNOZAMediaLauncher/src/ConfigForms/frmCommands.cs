@@ -47,10 +47,9 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             TriggerCommandCondition t = c.Conditions.Where(x => x is TriggerCommandCondition).SingleOrDefault() as TriggerCommandCondition;
             if (t != null)
             {
-                // FindString returns -1 when nothing matches, which leaves the combo unselected.
-                // Enum.GetName returns null for an undefined value, and ToUpper on that null
-                // throws.
-                this.lstTrigger.SelectedIndex = this.lstTrigger.FindString(Enum.GetName(typeof(TriggerCondition), t.Condition).ToUpper());
+                // The item is found by its Value, since the shown texts may be translated. An
+                // undefined value matches nothing, which leaves the combo unselected.
+                this.lstTrigger.SelectedItem = this.lstTrigger.Items.Cast<ValueTextItem>().FirstOrDefault(x => x.Value == t.Condition.ToString().ToUpper());
             }
 
             this.RefreshConditions();
@@ -90,10 +89,10 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             this._c.Name = this.txtName.Text;
 
             TriggerCommandCondition t = this._c.Conditions.Where(x => x is TriggerCommandCondition).SingleOrDefault() as TriggerCommandCondition;
-            if (t != null)
+            if (t != null && this.lstTrigger.SelectedItem != null)
             {
-                // Needs a selected trigger item. The trigger is only updated when the command
-                // already has a trigger condition; none is created here.
+                // With no trigger item selected the trigger is kept. The trigger is only updated
+                // when the command already has a trigger condition; none is created here.
                 t.Condition = (TriggerCondition)Enum.Parse(typeof(TriggerCondition), (this.lstTrigger.SelectedItem as ValueTextItem).Value, true);
             }
 
@@ -193,12 +192,14 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             if (a.ShowDialog() == DialogResult.OK)
             {
                 // Remove before RefreshSteps, because rebuilding the list drops the selection that
-                // identifies the old step.
+                // identifies the old step. The edited step keeps the old one's place in the order.
+                int order = (this.lstSteps.SelectedItem as CommandStep).Order;
                 _c.Items.Remove(this.lstSteps.SelectedItem as CommandElement);
                 _c.AddItem(a.CommandElement);
+                (a.CommandElement as CommandStep).Order = order;
 
                 this.RefreshSteps();
-                this.lstSteps.SelectedIndex = this.lstSteps.Items.Count - 1;
+                this.lstSteps.SelectedItem = a.CommandElement;
             }
         }
 

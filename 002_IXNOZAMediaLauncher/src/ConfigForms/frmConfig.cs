@@ -48,9 +48,9 @@ namespace IXNOZA.Media.Launcher.ConfigForms
             this.lstDisplayMode.Items.Add(new ValueTextItem() { Text = Strings.DisplayMode_MediaInfo, Value = "MEDIAINFO" });
 
             this.txtDelay.Text = o.Delay.ToString();
-            this.lstDelayIf.SelectedIndex = this.lstDelayIf.FindString(o.DelayIF.ToString().ToUpper());
-            this.lstCountdown.SelectedIndex = this.lstCountdown.FindString(o.CountDown.ToString().ToUpper());
-            this.lstDisplayMode.SelectedIndex = this.lstDisplayMode.FindString(o.DisplayMode.ToString().ToUpper());
+            this.lstDelayIf.SelectedItem = this.lstDelayIf.Items.Cast<ValueTextItem>().FirstOrDefault(x => x.Value == o.DelayIF.ToString().ToUpper());
+            this.lstCountdown.SelectedItem = this.lstCountdown.Items.Cast<ValueTextItem>().FirstOrDefault(x => x.Value == o.CountDown.ToString().ToUpper());
+            this.lstDisplayMode.SelectedItem = this.lstDisplayMode.Items.Cast<ValueTextItem>().FirstOrDefault(x => x.Value == o.DisplayMode.ToString().ToUpper());
             this.chkShowBlackScreen.Checked = o.ShowBlackScreen.Value;
             this.chkRestoreDisplay.Checked = o.RestoreDisplay.Value;
             this.txtDisplay.Text = o.Display.ToString();
