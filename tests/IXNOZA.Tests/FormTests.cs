@@ -100,6 +100,12 @@ namespace IXNOZA.Tests
             Helpers.Click(f, "btnOk");
             Assert.Same(r, f.CommandElement);
             Assert.Equal("RATIO 1 2.4", r.ToConfig());
+
+            // A stream type the list does not hold (MEDIAINFO 42 in the file) must be picked first.
+            var odd = new MediaInfoCommandCondition { StreamType = (MediaInfoLib.StreamKind)42, PropertyName = "Format" };
+            var fo = new frmAddCommandElement(CommandElementType.Condition, odd);
+            Helpers.Click(fo, "btnOk");
+            Assert.Equal(DialogResult.None, fo.DialogResult);
         }
 
         [Fact]

@@ -135,10 +135,10 @@ namespace IXNOZA.Media.Launcher.Commands
         public override string ToConfig()
         {
             return string.Format("MEDIAINFO {0} {1} {2} {3} {4}"
-                , Enum.GetName(typeof(StreamKind), this.StreamType).ToUpper()
+                , this.StreamType.ToString().ToUpper()
                 , this.StreamIndex
                 , this.PropertyName
-                , Enum.GetName(typeof(StringCondition), this.Condition).ToUpper()
+                , this.Condition.ToString().ToUpper()
                 , this.PropertyValue);
         }
 
