@@ -44,15 +44,17 @@ namespace IXNOZA.Media.Launcher
                     // TextSize is a percentage of the client height, for example a height of 200
                     // with TextSize 50 gives a 100 pixel font.
                     float fontHeight = (float)ClientSize.Height * (float)TextSize / 100.0f;
-                    using var f = new Font(Font.FontFamily, fontHeight, FontStyle.Bold, GraphicsUnit.Pixel);
-                    SizeF textSize = gr.MeasureString(Label, f);
-                    // X centres the measured width, and Y is the vertical midpoint, which
-                    // LineAlignment Center then centres the line on.
-                    PointF locationToDraw = new PointF((ClientSize.Width - textSize.Width) / 2, ClientSize.Height / 2);
-                    using StringFormat format = new StringFormat();
-                    format.LineAlignment = StringAlignment.Center;
-                    using var fore = new SolidBrush(ForeColor);
-                    gr.DrawString(Label, f, fore, locationToDraw, format);
+                    using (var f = new Font(Font.FontFamily, fontHeight, FontStyle.Bold, GraphicsUnit.Pixel))
+                    using (StringFormat format = new StringFormat())
+                    using (var fore = new SolidBrush(ForeColor))
+                    {
+                        SizeF textSize = gr.MeasureString(Label, f);
+                        // X centres the measured width, and Y is the vertical midpoint, which
+                        // LineAlignment Center then centres the line on.
+                        PointF locationToDraw = new PointF((ClientSize.Width - textSize.Width) / 2, ClientSize.Height / 2);
+                        format.LineAlignment = StringAlignment.Center;
+                        gr.DrawString(Label, f, fore, locationToDraw, format);
+                    }
                 }
             }
         }
