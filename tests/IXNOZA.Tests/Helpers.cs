@@ -23,7 +23,7 @@ namespace IXNOZA.Tests
             }
         }
 
-        public static string ShippedConf => Path.Combine(Root, "002_IXNOZAMediaLauncher", "IXNOZAMediaLauncher.conf");
+        public static string ShippedConf => Path.Combine(Root, "IXNOZA.Media.Launcher", "IXNOZAMediaLauncher.conf");
 
         public static string TempDir()
         {
@@ -39,7 +39,7 @@ namespace IXNOZA.Tests
         public static (string dir, string output) RunLauncher(string conf, string args)
         {
             var bin = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            string launcherBin = Path.Combine(Root, "002_IXNOZAMediaLauncher", "bin", bin.Parent.Name, bin.Name);
+            string launcherBin = Path.Combine(Root, "IXNOZA.Media.Launcher", "bin", bin.Parent.Name, bin.Name);
             string dir = TempDir();
             foreach (var f in Directory.GetFiles(launcherBin))
                 File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
