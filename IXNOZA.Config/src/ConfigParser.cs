@@ -59,14 +59,14 @@ namespace IXNOZA.Config
                 DoConfigParseStarted();
                 var lines = File.ReadAllLines(fileinfo.FullName);
 
-                foreach (var sl1 in lines)
+                foreach (var rawLine in lines)
                 {
                     // Trimming first means indented comments and whitespace-only lines are skipped
                     // as well.
-                    var sl = sl1.Trim();
-                    if (sl.Length > 0 && !sl.StartsWith(ca.CommentMark))
+                    var line = rawLine.Trim();
+                    if (line.Length > 0 && !line.StartsWith(ca.CommentMark))
                     {
-                        var parsedLine = sl.SplitArguments();
+                        var parsedLine = line.SplitArguments();
 
                         #region Section parsing
 
@@ -97,7 +97,7 @@ namespace IXNOZA.Config
                             // or event.
                             if (p != null)
                             {
-                                var value = ParseProperty(p, parsedLine, sl, config);
+                                var value = ParseProperty(p, parsedLine, line, config);
                                 // For object-array properties, ParseProperty returns a copy with
                                 // one element appended, so repeated lines accumulate instead of
                                 // replacing each other.
@@ -119,7 +119,7 @@ namespace IXNOZA.Config
                                 // arguments are then bound positionally to that type's properties.
                                 var objectType = section.GetTypeFromVerb(parsedLine.Verb);
 
-                                object o = ParseOptionObject(parsedLine, objectType, sl);
+                                object o = ParseOptionObject(parsedLine, objectType, line);
 
                                 section.AddItem(o);
                             }
@@ -210,11 +210,11 @@ namespace IXNOZA.Config
             {
                 var ca = (p.GetCustomAttributes().Where(x => x is ConfigOptionAttribute).FirstOrDefault() as ConfigOptionAttribute);
 
-                var pc = p.Name.ToUpper();
+                var verb = p.Name.ToUpper();
 
                 if (ca != null && !string.IsNullOrEmpty(ca.Name))
                 {
-                    pc = ca.Name.ToUpper();
+                    verb = ca.Name.ToUpper();
                 }
 
                 // Arrays of objects other than string, int and double produce one line per element
@@ -228,27 +228,27 @@ namespace IXNOZA.Config
 
                     // A null array property throws here. SetDefaults normally puts an empty array
                     // in place.
-                    foreach (var o1 in arr)
+                    foreach (var element in arr)
                     {
-                        var pl1 = new ParsedLine
+                        var pl = new ParsedLine
                         {
-                            Verb = pc,
+                            Verb = verb,
                             BlankLineBefore = cca.BlankLineBetweenOptions ? first : false,
                             Comment = first ? (ca != null ? ca.Comment : null) : null,
                         };
-                        if (o1 != null)
+                        if (element != null)
                         {
-                            pl1.Args = WriteOptionObject(o1, writeDefaults);
+                            pl.Args = WriteOptionObject(element, writeDefaults);
                         }
 
-                        list.Add(pl1);
+                        list.Add(pl);
 
                         // A section element gets a blank line before every repetition, because
                         // each one is followed by its items and an "END" line.
                         if (p.PropertyType.GetElementType().GetInterfaces().Contains(typeof(IConfigSection)))
                         {
-                            pl1.BlankLineBefore = cca.BlankLineBetweenOptions;
-                            list.AddRange(WriteSection(o1 as IConfigSection, writeDefaults));
+                            pl.BlankLineBefore = cca.BlankLineBetweenOptions;
+                            list.AddRange(WriteSection(element as IConfigSection, writeDefaults));
                         }
 
                         first = false;
@@ -258,7 +258,7 @@ namespace IXNOZA.Config
                 {
                     var pl = new ParsedLine
                     {
-                        Verb = pc,
+                        Verb = verb,
                         BlankLineBefore = cca.BlankLineBetweenOptions,
                         Comment = ca != null ? ca.Comment : null,
                         Args = WritePropertyArgs(p, ca, configObject, writeDefaults)
@@ -272,7 +272,7 @@ namespace IXNOZA.Config
                         list.AddRange(WriteSection(p.GetValue(configObject) as IConfigSection, writeDefaults));
                     }
                 }
-                DoConfigElementSaved(pc);
+                DoConfigElementSaved(verb);
             }
 
             return list.ToArray();
@@ -343,8 +343,6 @@ namespace IXNOZA.Config
             }
             else if (p.PropertyType == typeof(bool) || p.PropertyType == typeof(bool?))
             {
-                var ca = p.GetCustomAttributes().Where(x => x is ConfigOptionBoolAttribute).FirstOrDefault() as ConfigOptionBoolAttribute;
-
                 return ParseOptionBool(parsedLine);
             }
             else if (p.PropertyType.IsEnum)
@@ -374,13 +372,13 @@ namespace IXNOZA.Config
                 // Grows the array by one: existing length n gives a new array of n + 1 with the
                 // item at index n.
                 Array arr = p.GetValue(configObject) as Array;
-                Array aarr = Activator.CreateInstance(p.PropertyType, arr.GetLength(0) + 1) as Array;
+                Array newArr = Activator.CreateInstance(p.PropertyType, arr.GetLength(0) + 1) as Array;
 
-                Array.Copy(arr, aarr, arr.GetLength(0));
+                Array.Copy(arr, newArr, arr.GetLength(0));
 
-                aarr.SetValue(item, arr.GetLength(0));
+                newArr.SetValue(item, arr.GetLength(0));
 
-                return aarr;
+                return newArr;
             }
             else if (p.PropertyType.IsSubclassOf(typeof(object)))
             {
@@ -466,7 +464,7 @@ namespace IXNOZA.Config
                     {
                         // The configured separator makes the written value parse back. For
                         // example, with "," set, 1.5 is written as "1,5".
-                        args = new string[] { ((double)p.GetValue(configObject)).ToString(nfi) };
+                        args = new string[] { v.ToString(nfi) };
                     }
                 }
             }
@@ -584,7 +582,7 @@ namespace IXNOZA.Config
                 if (!defaultValue.Equals(pi) || writeDefaults)
                 {
                     // The enum name is written as declared. Reading it back ignores case.
-                    args = new string[] { p.GetValue(configObject).ToString() };
+                    args = new string[] { pi.ToString() };
                 }
             }
             else if (p.PropertyType.IsSubclassOf(typeof(object)))
@@ -621,7 +619,7 @@ namespace IXNOZA.Config
 
                 if (a != null)
                 {
-                    value = (a as ConfigOptionAttribute).GetDefaultValue();
+                    value = a.GetDefaultValue();
                 }
 
                 if (x.PropertyType.IsArray)
@@ -732,7 +730,7 @@ namespace IXNOZA.Config
         {
             List<double> values = new List<double>();
             double v;
-            NumberFormatInfo nfi1 = new NumberFormatInfo() { NumberDecimalSeparator = decimalSeparator };
+            NumberFormatInfo nfi = new NumberFormatInfo() { NumberDecimalSeparator = decimalSeparator };
 
             if (parsedLine.Args.Length == 0)
             {
@@ -744,7 +742,7 @@ namespace IXNOZA.Config
             {
                 // NumberStyles.Float allows a sign, an exponent and surrounding white space, but
                 // not thousands separators.
-                if (!double.TryParse(parsedLine.Args[n], NumberStyles.Float, nfi1, out v))
+                if (!double.TryParse(parsedLine.Args[n], NumberStyles.Float, nfi, out v))
                 {
                     throw new ArgumentException(string.Format("{0} bad argument format '{1}' (Accepted values: floating point double precision number{2}{3})",
                         parsedLine.Verb, parsedLine.Args[n], (min == double.MinValue ? string.Empty : string.Format(" minimum {0}", min)), (max == double.MaxValue ? string.Empty : string.Format(" maximum {0}", max))),
@@ -865,11 +863,11 @@ namespace IXNOZA.Config
         private string[] WriteOptionObject(object obj, bool writeDefaults)
         {
             // Defaults are always written here: the line is read back by position.
-            var po1 = SaveObject(obj, true);
+            var parsedLines = SaveObject(obj, true);
 
             // Flattening loses line boundaries, so a property that writes no arguments, such as
             // a null string, writes an empty one to keep the positions.
-            return po1.Select(x => x.Args.Length == 0 ? new string[] { "" } : x.Args).SelectMany(x => x).ToArray();
+            return parsedLines.Select(x => x.Args.Length == 0 ? new string[] { "" } : x.Args).SelectMany(x => x).ToArray();
         }
 
         /// <summary>
@@ -885,17 +883,17 @@ namespace IXNOZA.Config
                 foreach (var item in section.GetItems())
                 {
                     var ca = (item.GetType().GetCustomAttributes().Where(x => x is ConfigSectionItemAttribute).FirstOrDefault() as ConfigSectionItemAttribute);
-                    var pl1 = new ParsedLine
+                    var pl = new ParsedLine
                     {
                         Verb = item.GetType().Name
                     };
                     if (ca != null && !string.IsNullOrEmpty(ca.Name))
                     {
-                        pl1.Verb = ca.Name.ToUpper();
+                        pl.Verb = ca.Name.ToUpper();
                     }
-                    pl1.Args = WriteOptionObject(item, writeDefaults);
+                    pl.Args = WriteOptionObject(item, writeDefaults);
 
-                    list.Add(pl1);
+                    list.Add(pl);
                 }
             }
 

@@ -50,23 +50,23 @@ namespace IXNOZA.Config
             {
                 return new string[0];
             }
-            List<string> val = new List<string>();
+            List<string> lines = new List<string>();
             if (BlankLineBefore)
             {
-                val.Add(string.Empty);
+                lines.Add(string.Empty);
             }
             if (!string.IsNullOrEmpty(Comment))
             {
                 // Each line of a multi-line comment gets its own mark, and "\r" is removed so
                 // "a\r\nb" gives "# a" and "# b".
-                val.AddRange((from x in Comment.Split(new char[1] { '\n' })
-                              select string.Format("{0} {1}", CommentMark, x.Replace("\r", ""))));
+                lines.AddRange((from x in Comment.Split(new char[1] { '\n' })
+                                select string.Format("{0} {1}", CommentMark, x.Replace("\r", ""))));
             }
             // An argument that is empty, has a space or starts with a quote is quoted, and quotes
             // are doubled whether or not it is quoted, so say "hi" becomes "say ""hi""".
-            val.Add(string.Format("{0} {1}", Verb, string.Join(" ", (from x in Args
-                                                                     select (x.Length > 0 && !x.Contains(' ') && !x.StartsWith("\"")) ? x.Replace("\"", "\"\"") : string.Format("\"{0}\"", x.Replace("\"", "\"\""))).ToArray())).Trim());
-            return val.ToArray();
+            lines.Add(string.Format("{0} {1}", Verb, string.Join(" ", (from x in Args
+                                                                       select (x.Length > 0 && !x.Contains(' ') && !x.StartsWith("\"")) ? x.Replace("\"", "\"\"") : string.Format("\"{0}\"", x.Replace("\"", "\"\""))).ToArray())).Trim());
+            return lines.ToArray();
         }
 
         /// <summary>

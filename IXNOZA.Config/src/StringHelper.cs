@@ -16,10 +16,10 @@ namespace IXNOZA.Config
         /// </summary>
         public static ParsedLine SplitArguments(this string s)
         {
-            List<string> obj = new List<string>();
+            List<string> arguments = new List<string>();
             string text = s.Trim();
             // True while inside a quoted argument.
-            bool flag = false;
+            bool inQuotes = false;
             StringBuilder stringBuilder = new StringBuilder();
             for (int i = 0; i < text.Length; i++)
             {
@@ -27,9 +27,9 @@ namespace IXNOZA.Config
                 {
                     // A quote opens a quoted argument only when it starts a new argument, so a"b
                     // goes on to the checks below.
-                    if (!flag && stringBuilder.Length == 0)
+                    if (!inQuotes && stringBuilder.Length == 0)
                     {
-                        flag = true;
+                        inQuotes = true;
                         continue;
                     }
                     if (i + 1 < text.Length)
@@ -45,9 +45,9 @@ namespace IXNOZA.Config
                         // A closing quote must be followed by a space, which is also used up here.
                         if (text[i + 1] == ' ')
                         {
-                            obj.Add(stringBuilder.ToString());
+                            arguments.Add(stringBuilder.ToString());
                             stringBuilder.Clear();
-                            flag = false;
+                            inQuotes = false;
                             i++;
                             continue;
                         }
@@ -56,13 +56,13 @@ namespace IXNOZA.Config
                     }
                     // A quote as the last character closes the argument, so a final "" gives an
                     // empty argument.
-                    obj.Add(stringBuilder.ToString());
-                    flag = false;
+                    arguments.Add(stringBuilder.ToString());
+                    inQuotes = false;
                     stringBuilder.Clear();
                 }
                 else if (text[i] == ' ')
                 {
-                    if (flag)
+                    if (inQuotes)
                     {
                         // Inside quotes a space belongs to the argument; outside, runs of spaces
                         // give no empty arguments.
@@ -70,7 +70,7 @@ namespace IXNOZA.Config
                     }
                     else if (stringBuilder.Length > 0)
                     {
-                        obj.Add(stringBuilder.ToString());
+                        arguments.Add(stringBuilder.ToString());
                         stringBuilder.Clear();
                     }
                 }
@@ -82,20 +82,20 @@ namespace IXNOZA.Config
             // Keeps the last unquoted argument, and an unclosed quoted one as well.
             if (stringBuilder.Length > 0)
             {
-                obj.Add(stringBuilder.ToString());
+                arguments.Add(stringBuilder.ToString());
             }
-            ParsedLine val = new ParsedLine();
+            ParsedLine parsedLine = new ParsedLine();
             // An empty or blank line leaves Verb null and Args empty.
-            if (obj.Count > 0)
+            if (arguments.Count > 0)
             {
-                val.Verb = obj[0];
-                obj.RemoveAt(0);
+                parsedLine.Verb = arguments[0];
+                arguments.RemoveAt(0);
             }
-            if (obj.Count > 0)
+            if (arguments.Count > 0)
             {
-                val.Args = obj.ToArray();
+                parsedLine.Args = arguments.ToArray();
             }
-            return val;
+            return parsedLine;
         }
     }
 }
