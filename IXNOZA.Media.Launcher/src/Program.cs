@@ -30,7 +30,7 @@ namespace IXNOZA.Media.Launcher {
         /// Moves the black screen onto the chosen monitor without making it topmost.
         /// </summary>
         [System.Runtime.InteropServices.DllImport("user32", EntryPoint = "SetWindowPos")]
-        public static extern long SetWindowPos(IntPtr hwnd, int hWndInsertAfter, int X, int y, int cx, int cy, int wFlagslong);
+        public static extern long SetWindowPos(IntPtr hwnd, int hWndInsertAfter, int x, int y, int cx, int cy, int wFlags);
         #endregion
 
         private static void Main(string[] args) {

@@ -55,8 +55,8 @@ namespace IXNOZA.Media.Launcher.Commands
 
         public virtual TriggerCondition Trigger()
         {
-            var busyC = this.Conditions.Where(x => x.GetType() == typeof(TriggerCommandCondition)).FirstOrDefault() as TriggerCommandCondition;
-            return (busyC == null) ? TriggerCondition.NotSet : busyC.Condition;
+            var trigger = this.Conditions.Where(x => x.GetType() == typeof(TriggerCommandCondition)).FirstOrDefault() as TriggerCommandCondition;
+            return (trigger == null) ? TriggerCondition.NotSet : trigger.Condition;
         }
 
         [ConfigOptionIgnore]
